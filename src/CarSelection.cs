@@ -69,8 +69,8 @@ public class CarSelection : MonoBehaviour
 		totalCoins = PlayerPrefs.GetInt("Coin");
 		saveGameData();
 		TotalCoin.text = totalCoins + string.Empty;
-		carButton1 = GameObject.Find("Next").GetComponent<Button>();
-		carButton2 = GameObject.Find("Prev").GetComponent<Button>();
+		carButton1 = GameObject.Find("Prev").GetComponent<Button>();
+		carButton2 = GameObject.Find("Next").GetComponent<Button>();
 
 		// A zero means no weapon has been equipped yet, so it defaults to weapon 1.
 		if (PlayerPrefs.GetInt("car") == 0)
@@ -250,8 +250,8 @@ public class CarSelection : MonoBehaviour
 	{
 		if (carNumber == 1)
 		{
-			// Next is disabled at the first weapon and Prev at the last. Both buttons are reversed
-			// compared with their names here.
+			// carButton1 is Prev and carButton2 is Next: Prev is disabled at the first weapon and
+			// Next at the last.
 			carButton1.interactable = false;
 			carButton2.interactable = true;
 		}
@@ -301,5 +301,6 @@ public class CarSelection : MonoBehaviour
 	}
 
     public void storeBttn() {
+        storePanel.SetActive(true);
     }
 }
