@@ -108,6 +108,8 @@ public class MainMenuBttn_Click : MonoBehaviour
 	public void resetGame()
 	{
 		PlayerPrefs.DeleteAll();
+		// The countdown is cleared with the rest, so the free-spin label hides as on a first run.
+		_Timer.hours = _Timer.minutes = _Timer.seconds = 0;
 		// Calling Start again after clearing storage puts the first-run defaults back right away.
 		Start();
 

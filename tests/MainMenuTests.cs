@@ -53,7 +53,11 @@ public class MainMenuTests : SceneTest
 		Load("MainMenu");
 		Get<MainMenuBttn_Click>("MainMenu")._OnReawrd_Coin(500);
 		PlayerPrefs.SetInt("car", 4);
+		Get<RandomTask>("MainMenu").ResetTimer(2);
+		Scenes.Run(1);
 		Click("Reset");
+		Scenes.Run(1);
+		Assert.False(Shown("FreeSpin"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
 		Assert.Equal(1, PlayerPrefs.GetInt("car"));
 		Assert.Equal("Coins: 0", Get<Text>("Coins").text);
