@@ -56,7 +56,6 @@ public class MainMenuTests : SceneTest
 		Get<RandomTask>("MainMenu").ResetTimer(2);
 		Scenes.Run(1);
 		Click("Reset");
-		Scenes.Run(1);
 		Assert.False(Shown("FreeSpin"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
 		Assert.Equal(1, PlayerPrefs.GetInt("car"));
