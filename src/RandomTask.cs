@@ -27,11 +27,9 @@ public class RandomTask : MonoBehaviour {
 	}
 	void Start () {
 		
-		long temp = Convert.ToInt64 (PlayerPrefs.GetString ("startTime"));
-		startTime=DateTime.FromBinary (temp);
+		startTime=DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("startTime")));
 		
-		long temp2 = Convert.ToInt64 (PlayerPrefs.GetString ("endTime"));
-		endTime=DateTime.FromBinary (temp2);
+		endTime=DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("endTime")));
 	}
 	
 	// Update is called once per frame
