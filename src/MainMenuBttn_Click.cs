@@ -37,9 +37,8 @@ public class MainMenuBttn_Click : MonoBehaviour
     {
 		
 		Time.timeScale = 1;
-		// The local variable holds the first-run flag, not a volume.
-		string VolumeLevel = PlayerPrefs.GetString("_isLoginOnce");
-		if(VolumeLevel!="True")
+		string isLoginOnce = PlayerPrefs.GetString("_isLoginOnce");
+		if(isLoginOnce!="True")
 		{
 			PlayerPrefs.SetString("_isLoginOnce","True");
 			PlayerPrefs.SetString("AD","True");
