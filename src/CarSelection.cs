@@ -20,8 +20,8 @@ public class CarSelection : MonoBehaviour
 	public GameObject[] BuyText;
 
 	private Vector3 newPosition;
-	private Button carButton1;
-	private Button carButton2;
+	private Button prevButton;
+	private Button nextButton;
 	private Button carButton3;
 	private int totalCoins;
 
@@ -69,8 +69,8 @@ public class CarSelection : MonoBehaviour
 		totalCoins = PlayerPrefs.GetInt("Coin");
 		saveGameData();
 		TotalCoin.text = totalCoins + string.Empty;
-		carButton1 = GameObject.Find("Prev").GetComponent<Button>();
-		carButton2 = GameObject.Find("Next").GetComponent<Button>();
+		prevButton = GameObject.Find("Prev").GetComponent<Button>();
+		nextButton = GameObject.Find("Next").GetComponent<Button>();
 
 		// A zero means no weapon has been equipped yet, so it defaults to weapon 1.
 		if (PlayerPrefs.GetInt("car") == 0)
@@ -250,20 +250,19 @@ public class CarSelection : MonoBehaviour
 	{
 		if (carNumber == 1)
 		{
-			// carButton1 is Prev and carButton2 is Next: Prev is disabled at the first weapon and
-			// Next at the last.
-			carButton1.interactable = false;
-			carButton2.interactable = true;
+			// Prev is disabled at the first weapon and Next at the last.
+			prevButton.interactable = false;
+			nextButton.interactable = true;
 		}
 		if (carNumber >= 2 && carNumber <= 4)
 		{
-			carButton1.interactable = true;
-			carButton2.interactable = true;
+			prevButton.interactable = true;
+			nextButton.interactable = true;
 		}
 		if (carNumber == 5)
 		{
-			carButton1.interactable = true;
-			carButton2.interactable = false;
+			prevButton.interactable = true;
+			nextButton.interactable = false;
 		}
 
 		Bow_Image.overrideSprite = bow[carNumber - 1];
