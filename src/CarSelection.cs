@@ -31,7 +31,7 @@ public class CarSelection : MonoBehaviour
 	public Image Bow_Image;
 	
 	/// <summary>
-	/// Index 0 is padding so that slots 1 to 5 line up with carNumber. saveGameData overwrites
+	/// Index 0 is padding so that slots 1 to 5 line up with carNumber. loadGameData overwrites
 	/// those slots from the "car1" to "car5" keys.
 	/// </summary>
 	private int[] iconOnOff = new int[] { 0, 1, 1, 1, 1, 1 };
@@ -67,7 +67,7 @@ public class CarSelection : MonoBehaviour
 		sound = this.GetComponent<soundControll>();
 		sound.sound_();
 		totalCoins = PlayerPrefs.GetInt("Coin");
-		saveGameData();
+		loadGameData();
 		TotalCoin.text = totalCoins + string.Empty;
 		prevButton = GameObject.Find("Prev").GetComponent<Button>();
 		nextButton = GameObject.Find("Next").GetComponent<Button>();
@@ -107,7 +107,7 @@ public class CarSelection : MonoBehaviour
 
 	}
 
-	void saveGameData()
+	void loadGameData()
 	{
 		int unlocked1 = PlayerPrefs.GetInt("car1");
 		int unlocked2 = PlayerPrefs.GetInt("car2");
@@ -269,7 +269,7 @@ public class CarSelection : MonoBehaviour
 		WName.text = string.Empty + weaponName[carNumber - 1];
 		storePanel.SetActive(false);
 		// Reloads the unlock flags, so a purchase shows up right away.
-		saveGameData();
+		loadGameData();
 		if (iconOnOff[carNumber] == 1)
 		{
 			lockIcon[0].enabled = false;
