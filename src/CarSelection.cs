@@ -38,7 +38,7 @@ public class CarSelection : MonoBehaviour
 	public GameObject storePanel;
 	public Image[] specs;
 	/// <summary>
-	/// Prices by carNumber, for example weapon 4 costs 1000 coins.
+	/// Prices by carNumber, for example weapon 4 costs 3000 coins.
 	/// </summary>
 	private int[] price = new int[] { 0, 0, 500, 1000, 3000, 6000 };
 	/// <summary>
@@ -109,16 +109,11 @@ public class CarSelection : MonoBehaviour
 
 	void loadGameData()
 	{
-		int unlocked1 = PlayerPrefs.GetInt("car1");
-		int unlocked2 = PlayerPrefs.GetInt("car2");
-		int unlocked3 = PlayerPrefs.GetInt("car3");
-		int unlocked4 = PlayerPrefs.GetInt("car4");
-		int unlocked5 = PlayerPrefs.GetInt("car5");
-		iconOnOff[1] = unlocked1;
-		iconOnOff[2] = unlocked2;
-		iconOnOff[3] = unlocked3;
-		iconOnOff[4] = unlocked4;
-		iconOnOff[5] = unlocked5;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1");
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
+		iconOnOff[4] = PlayerPrefs.GetInt("car4");
+		iconOnOff[5] = PlayerPrefs.GetInt("car5");
 	}
 
 
@@ -266,7 +261,7 @@ public class CarSelection : MonoBehaviour
 		}
 
 		Bow_Image.overrideSprite = bow[carNumber - 1];
-		WName.text = string.Empty + weaponName[carNumber - 1];
+		WName.text = weaponName[carNumber - 1];
 		storePanel.SetActive(false);
 		// Reloads the unlock flags, so a purchase shows up right away.
 		loadGameData();
