@@ -12,7 +12,7 @@ public class LevelSelection : MonoBehaviour {
 	public static int LevelCompleted;
 	public Image btnContainer;
 
-	private int LevelNumber;
+	private int PageNumber;
 	private int player_name;
 	private int btnLength;
 	private int bttnCount;
@@ -65,13 +65,13 @@ public class LevelSelection : MonoBehaviour {
         }
 	}
 
-    void levelBttn(int level) {
+    void showPage(int page) {
 
         for (int i = 0; i < btnContainer.gameObject.transform.childCount; i++) {
             btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(false);
-            if (level == 1 && i < 10) {
+            if (page == 1 && i < 10) {
                 btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(true);
-            } else if (level == 2 && i >= 10) {
+            } else if (page == 2 && i >= 10) {
                 btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(true);
             }
         }
@@ -90,11 +90,11 @@ public class LevelSelection : MonoBehaviour {
 
 	public void left_bttn()
     {
-        if (LevelNumber > 0)
+        if (PageNumber > 0)
         {
             click.Play();
-            LevelNumber--;
-            levelBttn(1);
+            PageNumber--;
+            showPage(1);
 
 
             bttn[1].interactable = true;
@@ -104,12 +104,12 @@ public class LevelSelection : MonoBehaviour {
 	
   public void right_bttn()
     {
-        // There are only two pages, so LevelNumber stays at 0 or 1.
-        if (LevelNumber < 1)
+        // There are only two pages, so PageNumber stays at 0 or 1.
+        if (PageNumber < 1)
         {
             click.Play();
-            LevelNumber++;
-            levelBttn(2);
+            PageNumber++;
+            showPage(2);
 
 
             bttn[1].interactable = false;
