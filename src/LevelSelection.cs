@@ -14,7 +14,7 @@ public class LevelSelection : MonoBehaviour {
 
 	private int PageNumber;
 	private int player_name;
-	private int btnLength;
+	private int completedCount;
 	private int bttnCount;
 	public bl_SceneLoader loader;
 	public AudioSource click;
@@ -28,14 +28,14 @@ public class LevelSelection : MonoBehaviour {
 		sound = this.GetComponent<soundControll> ();
 		sound.sound_ ();
 		if (PlayerPrefs.GetString ("GameMode") == "Gangster") {
-			// If the mode is neither Gangster nor Zombie, btnLength stays 0, so only level 1
+			// If the mode is neither Gangster nor Zombie, completedCount stays 0, so only level 1
 			// opens.
-			btnLength = PlayerPrefs.GetInt ("LevelCompleted");
+			completedCount = PlayerPrefs.GetInt ("LevelCompleted");
 		} else if (PlayerPrefs.GetString ("GameMode") == "Zombie") {
-			btnLength = PlayerPrefs.GetInt ("LevelCompleted_Zom");
+			completedCount = PlayerPrefs.GetInt ("LevelCompleted_Zom");
 		}
 		RankPanel.SetActive (false);
-		Debug.Log (btnLength);
+		Debug.Log (completedCount);
 
         for (int i = 0; i < btnContainer.gameObject.transform.childCount; i++) {
             btnContainer.gameObject.transform.GetChild(i).transform.GetChild(0).GetComponent<Text>().text = string.Empty + (i + 1);
@@ -48,7 +48,7 @@ public class LevelSelection : MonoBehaviour {
             }
             btnContainer.gameObject.transform.GetChild(i).GetChild(0).GetComponent<Text>().color = Color.gray;
             // A completed count of 3 unlocks buttons 0 to 3, which is levels 1 to 4.
-            if (btnLength >= i) {
+            if (completedCount >= i) {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
                 btnContainer.gameObject.transform.GetChild(i).GetChild(0).GetComponent<Text>().color = Color.white;
                 if (PlayerPrefs.GetString("GameMode") == "Gangster") {
