@@ -126,9 +126,7 @@ public class LevelSelection : MonoBehaviour {
 		click.Play ();
 		// The button name must start with the level number before an underscore, for example
 		// "7_x". int.Parse throws on anything else.
-		string name = eventData.selectedObject.name;
-		string[] split=name.Split('_');
-		int level = int.Parse (split [0]);
+		int level = int.Parse (eventData.selectedObject.name.Split('_') [0]);
 		PlayerPrefs.SetInt ("CurrentLevel", level);
 		
 		// && binds tighter than ||, so levels 1 to 5 and 11 to 15 use the Level1 scene and all
